@@ -1,0 +1,71 @@
+using System.ComponentModel;
+using System.IO;
+
+namespace SpinController
+{
+	/// <summary>
+	/// One stage record holds 16 gates of 16 bytes, then 10 pins of 8 bytes: 256 + 80 = 336 bytes.
+	/// </summary>
+	public struct BowlingStage
+	{
+		public const int STAGE_SIZE = 336;
+
+		[Description("The pins which appear in the stage.")]
+		public BowlingPinCollection Pins { get; set; }
+
+		[ReadOnly(true), Description("The barriers which appear in the stage.")]
+		public BowlingGate[] Gates { get; set; }
+
+		public BowlingStage(Stream stream) : this()
+		{
+			this.Gates = new BowlingGate[16];
+			for (var i = 0; i < 16; ++i)
+			{
+				this.Gates[i] = new BowlingGate(stream);
+			}
+			// Pins follow the gates, and Read writes them in the same order.
+			this.Pins = new BowlingPinCollection(stream);
+		}
+
+		public void Read(Stream stream)
+		{
+			for (var i = 0; i < 16; ++i)
+			{
+				this.Gates[i].Read(stream);
+			}
+			this.Pins.Read(stream);
+		}
+
+		private string EnabledGateCount()
+		{
+			// A default stage has no gate array. Sixteen default gates have zero size and count as
+			// disabled.
+			if (this.Gates == null)
+			{
+				this.Gates = new BowlingGate[16];
+			}
+
+			var gates = 0;
+			for (var i = 0; i < 16; i++)
+			{
+				if (this.Gates[i].IsEnabled())
+				{
+					gates++;
+				}
+			}
+
+			switch (gates)
+			{
+				case 0: return "No Gates";
+				case 1: return "Single Gate";
+				default: return gates + " Gates";
+			}
+		}
+
+		public override string ToString()
+		{
+			// For example "2 Gates (1-3)".
+			return this.EnabledGateCount() + " (" + this.Pins + ")";
+		}
+	}
+}
