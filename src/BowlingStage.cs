@@ -13,8 +13,23 @@ namespace SpinController
 		[Description("The pins which appear in the stage.")]
 		public BowlingPinCollection Pins { get; set; }
 
+		private BowlingGate[] gates;
+
 		[ReadOnly(true), Description("The barriers which appear in the stage.")]
-		public BowlingGate[] Gates { get; set; }
+		public BowlingGate[] Gates
+		{
+			get
+			{
+				// A default stage has no gate array. Sixteen default gates have zero size and count as
+				// disabled.
+				if (this.gates == null)
+				{
+					this.gates = new BowlingGate[16];
+				}
+				return this.gates;
+			}
+			set { this.gates = value; }
+		}
 
 		public BowlingStage(Stream stream) : this()
 		{
@@ -38,13 +53,6 @@ namespace SpinController
 
 		private string EnabledGateCount()
 		{
-			// A default stage has no gate array. Sixteen default gates have zero size and count as
-			// disabled.
-			if (this.Gates == null)
-			{
-				this.Gates = new BowlingGate[16];
-			}
-
 			var gates = 0;
 			for (var i = 0; i < 16; i++)
 			{
