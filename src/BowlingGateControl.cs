@@ -172,6 +172,8 @@ namespace SpinController
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new Size(233, 15);
 			this.panel1.TabIndex = 2;
+			this.panel1.MouseEnter += this.panel1_MouseEnter;
+			this.panel1.MouseLeave += this.panel1_MouseLeave;
 			this.panel1.MouseMove += this.panel1_MouseMove;
 			// 
 			// BowlingGateControl
