@@ -52,7 +52,7 @@ namespace SpinController
 		}
 
 		/// <summary>
-		/// Reads fields in file order and throws on the first mismatch. Read writes back every
+		/// Reads fields in file order and throws on the first mismatch. Write puts back every
 		/// fixed value checked here unchanged, so a saved file passes these checks.
 		/// </summary>
 		public BowlingChallenge(Stream stream)
@@ -129,7 +129,7 @@ namespace SpinController
 		/// Writes the header, then every stage in order. Bytes 8–39 not covered by the string stay
 		/// zero, which keeps it terminated.
 		/// </summary>
-		public void Read(Stream stream)
+		public void Write(Stream stream)
 		{
 			var buf = new byte[HEADER_SIZE];
 			BowlingChallenge.FILE_MAGIC.CopyTo(buf, 0);
@@ -145,7 +145,7 @@ namespace SpinController
 			stream.Write(buf, 0, BowlingChallenge.HEADER_SIZE);
 			foreach (var stage in this.Stages)
 			{
-				stage.Read(stream);
+				stage.Write(stream);
 			}
 		}
 	}

@@ -30,7 +30,7 @@ namespace SpinController
 		}
 
 		/// <summary>
-		/// The field order here must match the order Read writes below.
+		/// The field order here must match the order Write uses below.
 		/// </summary>
 		public BowlingGate(Stream stream)
 		{
@@ -42,7 +42,7 @@ namespace SpinController
 			this.ZPos = ParameterConverter.GetFloat(buf, 12);
 		}
 
-		public void Read(Stream stream)
+		public void Write(Stream stream)
 		{
 			var buf = new byte[BowlingGate.GATE_SIZE];
 			ParameterConverter.GetBytes(this.XSize).CopyTo(buf, 0);

@@ -62,7 +62,7 @@ namespace SpinController
 			}
 		}
 
-		public void Read(Stream stream)
+		public void Write(Stream stream)
 		{
 			// Only on/off survives a save, because each pin is written as one of two fixed 8-byte
 			// patterns.

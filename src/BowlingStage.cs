@@ -38,17 +38,17 @@ namespace SpinController
 			{
 				this.Gates[i] = new BowlingGate(stream);
 			}
-			// Pins follow the gates, and Read writes them in the same order.
+			// Pins follow the gates, and Write keeps that order.
 			this.Pins = new BowlingPinCollection(stream);
 		}
 
-		public void Read(Stream stream)
+		public void Write(Stream stream)
 		{
 			for (var i = 0; i < 16; ++i)
 			{
-				this.Gates[i].Read(stream);
+				this.Gates[i].Write(stream);
 			}
-			this.Pins.Read(stream);
+			this.Pins.Write(stream);
 		}
 
 		private string EnabledGateCount()

@@ -57,7 +57,7 @@ namespace SpinController
 			}
 			using (var stream = this.saveFileDialog.OpenFile())
 			{
-				((BowlingChallenge)this.propertyGrid.SelectedObject).Read(stream);
+				((BowlingChallenge)this.propertyGrid.SelectedObject).Write(stream);
 			}
 		}
 

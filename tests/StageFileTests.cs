@@ -64,7 +64,7 @@ namespace SpinController.Tests
 			Assert.Equal(new[] { "2 Gates (1-3)", "Single Gate (No Pins)" }, challenge.Stages.Select(s => s.ToString()));
 
 			var saved = new MemoryStream();
-			challenge.Read(saved);
+			challenge.Write(saved);
 			Assert.Equal(file, saved.ToArray());
 		}
 
@@ -92,7 +92,7 @@ namespace SpinController.Tests
 			gates[4] = new BowlingGate(2f, 0f, 1f, 90f);
 
 			var saved = new MemoryStream();
-			new BowlingChallenge { Stages = new[] { (BowlingStage)stage } }.Read(saved);
+			new BowlingChallenge { Stages = new[] { (BowlingStage)stage } }.Write(saved);
 			Assert.Equal(BowlingChallenge.HEADER_SIZE + BowlingStage.STAGE_SIZE, saved.Length);
 			saved.Position = 0;
 			Assert.Equal("Single Gate (No Pins)", new BowlingChallenge(saved).Stages.Single().ToString());
@@ -114,7 +114,7 @@ namespace SpinController.Tests
 
 			// Written back, each pin is one of the two patterns, in pin order.
 			var written = new MemoryStream();
-			read.Read(written);
+			read.Write(written);
 			var expected = Enumerable.Range(1, BowlingPinCollection.MAX_PINS).SelectMany(pin => pin == 1 || pin == 2 || pin == 10 ? PinOn : PinOff);
 			Assert.Equal(expected, written.ToArray());
 		}
