@@ -101,7 +101,7 @@ namespace SpinController
 			{
 				throw new Exception("The header is invalid.");
 			}
-			stream.Read(buf, 0, 4); // Y Side
+			stream.Read(buf, 0, 4); // Y Size
 			if (ParameterConverter.GetUInt(buf, 0) != 0x00000258)
 			{
 				throw new Exception("The header is invalid.");
