@@ -60,7 +60,7 @@ namespace SpinController
 			{
 				this.buttonR.Location = new Point(this.Width - 2 - this.buttonR.Width, this.buttonR.Location.Y);
 			}
-			else if ((this.buttonR.Location.X + dx) - (MIN_DISTANCE) > this.buttonL.Location.X)
+			else if ((this.buttonR.Location.X + dx) - MIN_DISTANCE > this.buttonL.Location.X)
 			{
 				this.buttonR.Location += new Size(dx, 0);
 			}
@@ -79,7 +79,7 @@ namespace SpinController
 			{
 				this.buttonL.Location = new Point(0, this.buttonR.Location.Y);
 			}
-			else if ((this.buttonL.Location.X + dx) + (MIN_DISTANCE) < this.buttonR.Location.X)
+			else if ((this.buttonL.Location.X + dx) + MIN_DISTANCE < this.buttonR.Location.X)
 			{
 				this.buttonL.Location += new Size(dx, 0);
 			}

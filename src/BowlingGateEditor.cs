@@ -13,7 +13,7 @@ namespace SpinController
 	public class BowlingGateEditor : UITypeEditor
 	{
 		public override bool GetPaintValueSupported(
-			System.ComponentModel.ITypeDescriptorContext context)
+			ITypeDescriptorContext context)
 		{
 			return false;
 		}
@@ -75,8 +75,7 @@ namespace SpinController
 			{
 				return new BowlingGate(0, 0, 0, 0);
 			}
-			var w = bgec.Gate;
-			return w;
+			return bgec.Gate;
 		}
 
 		private void SpawnGateCB_CheckedChanged(object sender, EventArgs e)

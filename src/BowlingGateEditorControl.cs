@@ -19,18 +19,17 @@ namespace SpinController
 				// it onto 0..hMax gives XSize back. Buttons at 100 and 150 give 50 px, which is
 				// 1.06.
 				var w = DequantizeInt(bgc.buttonR.Location.X - bgc.buttonL.Location.X, 0, hMax);
-				var s = unused;
 				// Midpoint (100 + 150) / 2 = 125 maps back to 0.
 				var cx = DequantizeInt((bgc.buttonL.Location.X + bgc.buttonR.Location.X) / 2.0f, hMin, hMax);
-				var cy = (vMax) - DequantizeInt(bgc.Location.Y, 0, vMax);
-				return new BowlingGate(w, s, cx, cy);
+				var cy = vMax - DequantizeInt(bgc.Location.Y, vMin, vMax);
+				return new BowlingGate(w, unused, cx, cy);
 			}
 			set
 			{
 				unused = value.Unused;
 				// Screen Y grows downward, so height is inverted: ZPos 0 sits at Y 250 and ZPos
 				// 180 at Y 0.
-				bgc.Location = new Point(bgc.Location.X, 250 - QuantizeFloat(value.ZPos, 0, vMax));
+				bgc.Location = new Point(bgc.Location.X, 250 - QuantizeFloat(value.ZPos, vMin, vMax));
 				bgc.buttonL.Location = new Point(QuantizeFloat(value.XPos - value.XSize, hMin, hMax), bgc.buttonL.Location.Y);
 				bgc.buttonR.Location = new Point(QuantizeFloat(value.XPos + value.XSize, hMin, hMax), bgc.buttonR.Location.Y);
 				bgc.ResizePanel();

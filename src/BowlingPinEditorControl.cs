@@ -58,7 +58,7 @@ namespace SpinController
 		public BowlingPinEditorControl(BowlingPinCollection pins)
 		{
 			InitializeComponent();
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < BowlingPinCollection.MAX_PINS; i++)
 			{
 				// Overrides the designer's PinPresent = false. Reads pins[0] through pins[9].
 				this[i].PinPresent = pins[i];

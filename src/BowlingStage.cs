@@ -24,7 +24,7 @@ namespace SpinController
 				// disabled.
 				if (this.gates == null)
 				{
-					this.gates = new BowlingGate[16];
+					this.gates = new BowlingGate[BowlingGate.MAX_GATES];
 				}
 				return this.gates;
 			}
@@ -33,8 +33,8 @@ namespace SpinController
 
 		public BowlingStage(Stream stream) : this()
 		{
-			this.Gates = new BowlingGate[16];
-			for (var i = 0; i < 16; ++i)
+			this.Gates = new BowlingGate[BowlingGate.MAX_GATES];
+			for (var i = 0; i < BowlingGate.MAX_GATES; ++i)
 			{
 				this.Gates[i] = new BowlingGate(stream);
 			}
@@ -44,7 +44,7 @@ namespace SpinController
 
 		public void Write(Stream stream)
 		{
-			for (var i = 0; i < 16; ++i)
+			for (var i = 0; i < BowlingGate.MAX_GATES; ++i)
 			{
 				this.Gates[i].Write(stream);
 			}
@@ -54,7 +54,7 @@ namespace SpinController
 		private string EnabledGateCount()
 		{
 			var gates = 0;
-			for (var i = 0; i < 16; i++)
+			for (var i = 0; i < BowlingGate.MAX_GATES; i++)
 			{
 				if (this.Gates[i].IsEnabled())
 				{
