@@ -84,7 +84,7 @@ namespace SpinController
 			Gate = new BowlingGate(0, 0, 0, 0);
 		}
 
-		private void bowlingGateControl1_MouseMove(object sender, MouseEventArgs e)
+		private void bgc_VerticalMove(object sender, MouseEventArgs e)
 		{
 			OffsetV(e.Y);
 		}
@@ -132,7 +132,7 @@ namespace SpinController
 			this.bgc.PanelFoc = false;
 			this.bgc.Size = new Size(267, 17);
 			this.bgc.TabIndex = 0;
-			this.bgc.VerticalMove += new MouseEventHandler(this.bowlingGateControl1_MouseMove);
+			this.bgc.VerticalMove += new MouseEventHandler(this.bgc_VerticalMove);
 			// 
 			// BowlingGateEditorControl
 			// 
