@@ -15,24 +15,24 @@ namespace SpinController
 		/// Copies size bytes from index and reverses them. For example, 00 00 00 02 becomes 02 00
 		/// 00 00, which reads as 2 on a little-endian host.
 		/// </summary>
-		private static byte[] ToBigEndian(byte[] buffer, int index, int size)
+		private static byte[] FromBigEndian(byte[] buffer, int index, int size)
 		{
 			return buffer.Skip(index).Take(size).Reverse().ToArray();
 		}
 
 		public static float GetFloat(byte[] buffer, int index)
 		{
-			return BitConverter.IsLittleEndian ? BitConverter.ToSingle(ToBigEndian(buffer, index, 4), 0) : BitConverter.ToSingle(buffer, index);
+			return BitConverter.IsLittleEndian ? BitConverter.ToSingle(FromBigEndian(buffer, index, 4), 0) : BitConverter.ToSingle(buffer, index);
 		}
 
 		public static ushort GetUShort(byte[] buffer, int index)
 		{
-			return BitConverter.IsLittleEndian ? BitConverter.ToUInt16(ToBigEndian(buffer, index, 2), 0) : BitConverter.ToUInt16(buffer, index);
+			return BitConverter.IsLittleEndian ? BitConverter.ToUInt16(FromBigEndian(buffer, index, 2), 0) : BitConverter.ToUInt16(buffer, index);
 		}
 
 		public static uint GetUInt(byte[] buffer, int index)
 		{
-			return BitConverter.IsLittleEndian ? BitConverter.ToUInt32(ToBigEndian(buffer, index, 4), 0) : BitConverter.ToUInt32(buffer, index);
+			return BitConverter.IsLittleEndian ? BitConverter.ToUInt32(FromBigEndian(buffer, index, 4), 0) : BitConverter.ToUInt32(buffer, index);
 		}
 
 		/// <summary>
